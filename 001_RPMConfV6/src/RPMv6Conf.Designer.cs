@@ -178,7 +178,7 @@ namespace RPMConfV6
             // buttonSettings
             // 
             resources.ApplyResources(buttonSettings, "buttonSettings");
-            buttonSettings.Image = Properties.Resources.imgSettings;
+            buttonSettings.Image = JalmeZa.Core.Properties.Resources.icons8_settings_32;
             buttonSettings.Name = "buttonSettings";
             buttonSettings.UseVisualStyleBackColor = true;
             buttonSettings.Click += MnuFileSettings_Click;
@@ -186,7 +186,7 @@ namespace RPMConfV6
             // buttonConnect
             // 
             resources.ApplyResources(buttonConnect, "buttonConnect");
-            buttonConnect.Image = Properties.Resources.imgConnected;
+            buttonConnect.Image = JalmeZa.Core.Properties.Resources.icons8_connected_32;
             buttonConnect.Name = "buttonConnect";
             buttonConnect.UseVisualStyleBackColor = true;
             buttonConnect.Click += MnuFileConnect_Click;
@@ -194,7 +194,7 @@ namespace RPMConfV6
             // buttonDisconnect
             // 
             resources.ApplyResources(buttonDisconnect, "buttonDisconnect");
-            buttonDisconnect.Image = Properties.Resources.imgDisconnected;
+            buttonDisconnect.Image = JalmeZa.Core.Properties.Resources.icons8_disconnected_32;
             buttonDisconnect.Name = "buttonDisconnect";
             buttonDisconnect.UseVisualStyleBackColor = true;
             buttonDisconnect.Click += MnuFileDisConnect_Click;
@@ -722,7 +722,7 @@ namespace RPMConfV6
             // btnSendConfigToDevice
             // 
             resources.ApplyResources(btnSendConfigToDevice, "btnSendConfigToDevice");
-            btnSendConfigToDevice.Image = Properties.Resources.imgExport;
+            btnSendConfigToDevice.Image = JalmeZa.Core.Properties.Resources.icons8_export_32;
             btnSendConfigToDevice.Name = "btnSendConfigToDevice";
             btnSendConfigToDevice.UseVisualStyleBackColor = true;
             btnSendConfigToDevice.Click += btnWriteAllToDevice;
@@ -730,7 +730,7 @@ namespace RPMConfV6
             // btnReadFromDevice
             // 
             resources.ApplyResources(btnReadFromDevice, "btnReadFromDevice");
-            btnReadFromDevice.Image = Properties.Resources.imgImport;
+            btnReadFromDevice.Image = JalmeZa.Core.Properties.Resources.icons8_import_32;
             btnReadFromDevice.Name = "btnReadFromDevice";
             btnReadFromDevice.UseVisualStyleBackColor = true;
             btnReadFromDevice.Click += btnReadFromDevice_Click;
@@ -758,7 +758,7 @@ namespace RPMConfV6
             // btnLoadFromFile
             // 
             resources.ApplyResources(btnLoadFromFile, "btnLoadFromFile");
-            btnLoadFromFile.Image = Properties.Resources.imgLoad;
+            btnLoadFromFile.Image = JalmeZa.Core.Properties.Resources.icons8_opened_folder_32;
             btnLoadFromFile.Name = "btnLoadFromFile";
             btnLoadFromFile.UseVisualStyleBackColor = true;
             btnLoadFromFile.Click += loadButton_Click;
@@ -766,7 +766,7 @@ namespace RPMConfV6
             // btnSaveToFile
             // 
             resources.ApplyResources(btnSaveToFile, "btnSaveToFile");
-            btnSaveToFile.Image = Properties.Resources.imgSave;
+            btnSaveToFile.Image = JalmeZa.Core.Properties.Resources.icons8_save_32;
             btnSaveToFile.Name = "btnSaveToFile";
             btnSaveToFile.UseVisualStyleBackColor = true;
             btnSaveToFile.Click += saveButton_Click;
@@ -809,7 +809,7 @@ namespace RPMConfV6
             // btnNew
             // 
             resources.ApplyResources(btnNew, "btnNew");
-            btnNew.Image = Properties.Resources.imgNew;
+            btnNew.Image = JalmeZa.Core.Properties.Resources.icons8_new_file_32;
             btnNew.Name = "btnNew";
             btnNew.UseVisualStyleBackColor = true;
             btnNew.Click += btnNewConfig_Click;
@@ -817,7 +817,7 @@ namespace RPMConfV6
             // btnAbout
             // 
             resources.ApplyResources(btnAbout, "btnAbout");
-            btnAbout.Image = Properties.Resources.imgAbout;
+            btnAbout.Image = JalmeZa.Core.Properties.Resources.icons8_info_popup_32;
             btnAbout.Name = "btnAbout";
             btnAbout.UseVisualStyleBackColor = true;
             btnAbout.Click += btnAbout_Click;

@@ -1,6 +1,5 @@
 using JalmeZa.Core;
 using RPMConfV6.HexFileServiceNS;
-using RPMConfV6.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -664,7 +663,7 @@ namespace RPMConfV6.MainViewModelNS
             }
 
             string hexContent = await _hexFileService.GenerateHexContentAsync(
-                readDataFunc: async (byteOffset) =>
+                readDataBlockAsync: async (byteOffset) =>
                 {
                     // Lê 16 bytes (8 registradores) do EEPROM por vez
                     // Endereço inicial do EEPROM: 100 (0x64)
@@ -686,9 +685,9 @@ namespace RPMConfV6.MainViewModelNS
                     await Task.Delay(50); // Delay para evitar timeout na comunicação serial
                     return byteArray;
                 },
-                totalSize: 1024,
-                bytesPerRead: 16,
-                startAddress: 122880 // 0x1E000
+                totalBytes: 1024,
+                blockSize: 16,
+                physicalStartAddress: 122880 // 0x1E000
             );
 
             // The file is written only after all 1024 bytes are read, so a failed read leaves any
@@ -708,7 +707,7 @@ namespace RPMConfV6.MainViewModelNS
 
             await _hexFileService.ParseAndWriteHexContentAsync(
                 hexContent: hexContent,
-                writeDataFunc: async (physicalAddress, data) =>
+                writeDataBlockAsync: async (physicalAddress, data) =>
                 {
                     // Calcula o endereço do registrador a partir do endereço físico HEX
                     // Endereço inicial do EEPROM: 0x1E000 (122880)

@@ -21,7 +21,7 @@ namespace RPMConfV6.Persistence
         {
             var options = new JsonSerializerOptions { WriteIndented = true };
             string jsonString = JsonSerializer.Serialize(model, options);
-            await File.WriteAllTextAsync(filePath, jsonString);
+            await Task.Run(() => File.WriteAllText(filePath, jsonString));
         }
 
         public async Task<ConfigurationModel> LoadAsync(string filePath)
@@ -34,7 +34,7 @@ namespace RPMConfV6.Persistence
                 return CreateDefaultConfiguration();
             }
 
-            string jsonString = await File.ReadAllTextAsync(filePath);
+            string jsonString = await Task.Run(() => File.ReadAllText(filePath));
             // A file holding the JSON literal null gives a null model, which is returned as is.
             // Malformed JSON throws from here and is not caught.
             var model = JsonSerializer.Deserialize<ConfigurationModel>(jsonString);
@@ -101,7 +101,7 @@ namespace RPMConfV6.Persistence
                 {
     new Parameter { ModbusHoldingRegisterAddress = 0, Name = "SID", DataType = "ushort", Description = "Software ID. Gives the software version number", Value = (ushort)0, IsReadOnly = true },
     new Parameter { ModbusHoldingRegisterAddress = 1, Name = "BID", DataType = "ushort", Description = "Board ID. Gives the hardware ID and version number", Value = (ushort)0, IsReadOnly = true },
-    new Parameter { ModbusHoldingRegisterAddress = 2, Name = "Modo_medida", DataType = "byte", Description = "Modo de medida de la placa", Value = 0, IsReadOnly = false },
+    new Parameter { ModbusHoldingRegisterAddress = 2, Name = "Modo_medida", DataType = "byte", Description = "Modo de medida de la placa", Value = (byte)0, IsReadOnly = false },
     new Parameter { ModbusHoldingRegisterAddress = 3, Name = "Dientes", DataType = "ushort", Description = "Cantidad de pulsos por vuelta", Value = (ushort)1, IsReadOnly = false },
     new Parameter { ModbusHoldingRegisterAddress = 4, Name = "MBS_Address", DataType = "byte", Description = "Modifica la dirección Modbus del módulo", Value = (byte)1, IsReadOnly = false },
     new Parameter { ModbusHoldingRegisterAddress = 8, Name = "BaudRate", DataType = "ushort", Description = "Setea la velocidad del puerto serie", Value = (ushort)0, IsReadOnly = false },
@@ -113,7 +113,7 @@ namespace RPMConfV6.Persistence
     new Parameter { ModbusHoldingRegisterAddress = 15, Name = "MBS_ErCount_OK", DataType = "ushort", Description = "Contador de paquetes Modbus sin errores", Value = (ushort)0, IsReadOnly = true },
     new Parameter { ModbusHoldingRegisterAddress = 16, Name = "RPM", DataType = "ushort", Description = "Valor instantaneo de RPM", Value = (ushort)0, IsReadOnly = true },
     new Parameter { ModbusHoldingRegisterAddress = 17, Name = "Modo_M_Actual", DataType = "byte", Description = "Indica el modo seleccionado actualmente", Value = (byte)0, IsReadOnly = true },
-    new Parameter { ModbusHoldingRegisterAddress = 18, Name = "75p_activo", DataType = "bool", Description = "Indica si esta activo el modo simul. 75%", Value = 0, IsReadOnly = true },
+    new Parameter { ModbusHoldingRegisterAddress = 18, Name = "75p_activo", DataType = "bool", Description = "Indica si esta activo el modo simul. 75%", Value = false, IsReadOnly = true },
     new Parameter { ModbusHoldingRegisterAddress = 20, Name = "R0_RPM_sp", DataType = "ushort", Description = "RPM set-point del relay", Value = (ushort)240, IsReadOnly = false },
     new Parameter { ModbusHoldingRegisterAddress = 21, Name = "R0_Hysteresis", DataType = "ushort", Description = "Hysteresis del relay (en RPM)", Value = (ushort)20, IsReadOnly = false },
     new Parameter { ModbusHoldingRegisterAddress = 22, Name = "R0_Delay_On", DataType = "byte", Description = "Delay entre que RPM>sp y el relay se enciende", Value = (byte)5, IsReadOnly = false },

@@ -19,7 +19,7 @@ namespace K1W16V3.Persistence
             // indented files alike.
             var options = new JsonSerializerOptions { WriteIndented = true };
             string json = JsonSerializer.Serialize(model, options);
-            await File.WriteAllTextAsync(filePath, json);
+            await Task.Run(() => File.WriteAllText(filePath, json));
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace K1W16V3.Persistence
                 return CreateDefaultConfiguration();
             }
 
-            string json = await File.ReadAllTextAsync(filePath);
+            string json = await Task.Run(() => File.ReadAllText(filePath));
             // No serializer options are passed, so property names must match the model's names
             // exactly, because the default matching is case-sensitive. The save uses the same
             // default naming, so its own files load back.

@@ -129,13 +129,23 @@ namespace JalneFen.Forms
 
             // Make buttons enabled/disabled automatically
             buttonConnect.DataBindings.Add("Enabled", this, nameof(IsDisconnected));
-            mnuFileConnect.DataBindings.Add("Enabled", this, nameof(IsDisconnected));
+            BindEnabled(mnuFileConnect, () => IsDisconnected);
 
             buttonSettings.DataBindings.Add("Enabled", this, nameof(IsDisconnected));
-            mnuFileSettings.DataBindings.Add("Enabled", this, nameof(IsDisconnected));
+            BindEnabled(mnuFileSettings, () => IsDisconnected);
 
             buttonDisconnect.DataBindings.Add("Enabled", this, nameof(IsConnected));
-            mnuFileDisConnect.DataBindings.Add("Enabled", this, nameof(IsConnected));
+            BindEnabled(mnuFileDisConnect, () => IsConnected);
+        }
+
+        /// <summary>
+        /// Menu items take no data bindings on this framework, so they follow the same property
+        /// through PropertyChanged.
+        /// </summary>
+        private void BindEnabled(ToolStripItem item, Func<bool> isEnabled)
+        {
+            item.Enabled = isEnabled();
+            PropertyChanged += (s, e) => item.Enabled = isEnabled();
         }
 
         private void UpdateLanguageCheckmark()
@@ -315,7 +325,7 @@ namespace JalneFen.Forms
                     };
                     // The communicator is handed over before Show, so the form has it when its
                     // Load runs.
-                    _activeConfigForm.SetCommunicator(_communicator, _settingsService);
+                    _activeConfigForm.SetCommunicator(_communicator, _settingsService, new KUIService(this));
                     (_activeConfigForm as Form)?.Show(this);
                 }
                 else 
@@ -338,7 +348,7 @@ namespace JalneFen.Forms
                             return;
                         }
 
-                        _activeConfigForm.SetCommunicator(_communicator, _settingsService);
+                        _activeConfigForm.SetCommunicator(_communicator, _settingsService, new KUIService(this));
                         _activeConfigForm.LanguageChanged += (s, args) =>
                         {
                             // We need to close the OLD form and reopen a NEW one
