@@ -921,6 +921,7 @@ namespace RPMConfV6
             // 
             resources.ApplyResources(guardarToolStripMenuItem, "guardarToolStripMenuItem");
             guardarToolStripMenuItem.Name = "guardarToolStripMenuItem";
+            guardarToolStripMenuItem.Click += saveButton_Click;
             // 
             // saveAsToolStripMenuItem
             // 
@@ -937,6 +938,7 @@ namespace RPMConfV6
             // 
             resources.ApplyResources(salirToolStripMenuItem, "salirToolStripMenuItem");
             salirToolStripMenuItem.Name = "salirToolStripMenuItem";
+            salirToolStripMenuItem.Click += MnuFileExit_Click;
             // 
             // idiomaToolStripMenuItem
             // 
@@ -966,16 +968,19 @@ namespace RPMConfV6
             // 
             resources.ApplyResources(conectarToolStripMenuItem, "conectarToolStripMenuItem");
             conectarToolStripMenuItem.Name = "conectarToolStripMenuItem";
+            conectarToolStripMenuItem.Click += MnuFileConnect_Click;
             // 
             // desconectarToolStripMenuItem
             // 
             resources.ApplyResources(desconectarToolStripMenuItem, "desconectarToolStripMenuItem");
             desconectarToolStripMenuItem.Name = "desconectarToolStripMenuItem";
+            desconectarToolStripMenuItem.Click += MnuFileDisConnect_Click;
             // 
             // ajustesToolStripMenuItem
             // 
             resources.ApplyResources(ajustesToolStripMenuItem, "ajustesToolStripMenuItem");
             ajustesToolStripMenuItem.Name = "ajustesToolStripMenuItem";
+            ajustesToolStripMenuItem.Click += MnuFileSettings_Click;
             // 
             // ayudaToolStripMenuItem
             // 
@@ -987,6 +992,7 @@ namespace RPMConfV6
             // 
             resources.ApplyResources(acercaDeToolStripMenuItem, "acercaDeToolStripMenuItem");
             acercaDeToolStripMenuItem.Name = "acercaDeToolStripMenuItem";
+            acercaDeToolStripMenuItem.Click += btnAbout_Click;
             // 
             // lblCurrentFile
             // 
