@@ -44,10 +44,20 @@ namespace JalmeZa.Core
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// Raised with every PropertyChanged, since Value is the only property that notifies.
+        /// Mono's data bindings follow a property through its ValueChanged-style event only.
+        /// </summary>
+        public event EventHandler ValueChanged;
+
         protected virtual void OnPropertyChanged(string propertyName)
         {
             // Handlers run later on the posted context, not inside the Value setter.
-            UiThreadHelper.Post(() => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName)));
+            UiThreadHelper.Post(() =>
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+                ValueChanged?.Invoke(this, EventArgs.Empty);
+            });
         }
     }
 

@@ -37,6 +37,10 @@ namespace JalneFen.Forms
         /// </summary>
         public event PropertyChangedEventHandler? PropertyChanged;
 
+        // Mono's data bindings follow a property through its {Name}Changed event only.
+        public event EventHandler? IsConnectedChanged;
+        public event EventHandler? IsDisconnectedChanged;
+
         // These properties control the UI state automatically.
         public bool IsConnected => _communicator.GetConnectionStatus();
         public bool IsDisconnected => !_communicator.GetConnectionStatus();
@@ -206,6 +210,8 @@ namespace JalneFen.Forms
             {
                 OnPropertyChanged(nameof(IsConnected));
                 OnPropertyChanged(nameof(IsDisconnected));
+                IsConnectedChanged?.Invoke(this, EventArgs.Empty);
+                IsDisconnectedChanged?.Invoke(this, EventArgs.Empty);
                 UpdateConnectionUI();
                 UpdateDeviceButtonHighlight();
             }));

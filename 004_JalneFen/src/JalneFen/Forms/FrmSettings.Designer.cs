@@ -78,13 +78,13 @@ namespace JalneFen.Forms
             lblIPAdd.AutoSize = true;
             lblIPAdd.Location = new Point(20, 52);
             lblIPAdd.Name = "lblIPAdd";
-            lblIPAdd.Size = new Size(150, 20);
+            lblIPAdd.Size = new Size(175, 20);
             lblIPAdd.TabIndex = 2;
             lblIPAdd.Text = "IP address";
             // 
             // txtIPAdd
             // 
-            txtIPAdd.Location = new Point(180, 50);
+            txtIPAdd.Location = new Point(200, 50);
             txtIPAdd.Name = "txtIPAdd";
             txtIPAdd.Size = new Size(150, 23);
             txtIPAdd.TabIndex = 3;
@@ -94,13 +94,13 @@ namespace JalneFen.Forms
             lblIPPort.AutoSize = true;
             lblIPPort.Location = new Point(20, 82);
             lblIPPort.Name = "lblIPPort";
-            lblIPPort.Size = new Size(150, 20);
+            lblIPPort.Size = new Size(175, 20);
             lblIPPort.TabIndex = 4;
             lblIPPort.Text = "TCP port";
             // 
             // nudIPPort
             // 
-            nudIPPort.Location = new Point(180, 80);
+            nudIPPort.Location = new Point(200, 80);
             nudIPPort.Name = "nudIPPort";
             nudIPPort.Size = new Size(150, 23);
             nudIPPort.TabIndex = 5;
@@ -112,13 +112,13 @@ namespace JalneFen.Forms
             lblComPort.AutoSize = true;
             lblComPort.Location = new Point(20, 112);
             lblComPort.Name = "lblComPort";
-            lblComPort.Size = new Size(150, 20);
+            lblComPort.Size = new Size(175, 20);
             lblComPort.TabIndex = 6;
             lblComPort.Text = "Serial port";
             // 
             // cbComPort
             // 
-            cbComPort.Location = new Point(180, 110);
+            cbComPort.Location = new Point(200, 110);
             cbComPort.Name = "cbComPort";
             cbComPort.Size = new Size(150, 23);
             cbComPort.TabIndex = 7;
@@ -128,13 +128,13 @@ namespace JalneFen.Forms
             lblBaudrate.AutoSize = true;
             lblBaudrate.Location = new Point(20, 142);
             lblBaudrate.Name = "lblBaudrate";
-            lblBaudrate.Size = new Size(150, 20);
+            lblBaudrate.Size = new Size(175, 20);
             lblBaudrate.TabIndex = 8;
             lblBaudrate.Text = "Baud rate";
             // 
             // cbBaudrate
             // 
-            cbBaudrate.Location = new Point(180, 140);
+            cbBaudrate.Location = new Point(200, 140);
             cbBaudrate.Name = "cbBaudrate";
             cbBaudrate.Size = new Size(150, 23);
             cbBaudrate.TabIndex = 9;
@@ -144,7 +144,7 @@ namespace JalneFen.Forms
             // 
             chkAutoAddress.Location = new Point(20, 172);
             chkAutoAddress.Name = "chkAutoAddress";
-            chkAutoAddress.Size = new Size(310, 24);
+            chkAutoAddress.Size = new Size(330, 24);
             chkAutoAddress.TabIndex = 10;
             chkAutoAddress.Text = "Automatic device address";
             chkAutoAddress.UseVisualStyleBackColor = true;
@@ -155,13 +155,13 @@ namespace JalneFen.Forms
             lblAddress.AutoSize = true;
             lblAddress.Location = new Point(20, 204);
             lblAddress.Name = "lblAddress";
-            lblAddress.Size = new Size(150, 20);
+            lblAddress.Size = new Size(175, 20);
             lblAddress.TabIndex = 11;
             lblAddress.Text = "Device address";
             // 
             // nudAddress
             // 
-            nudAddress.Location = new Point(180, 202);
+            nudAddress.Location = new Point(200, 202);
             nudAddress.Name = "nudAddress";
             nudAddress.Size = new Size(150, 23);
             nudAddress.TabIndex = 12;
@@ -173,13 +173,13 @@ namespace JalneFen.Forms
             lblRefresh.AutoSize = true;
             lblRefresh.Location = new Point(20, 234);
             lblRefresh.Name = "lblRefresh";
-            lblRefresh.Size = new Size(150, 20);
+            lblRefresh.Size = new Size(175, 20);
             lblRefresh.TabIndex = 13;
             lblRefresh.Text = "Refresh (ms)";
             // 
             // nudRefresh
             // 
-            nudRefresh.Location = new Point(180, 232);
+            nudRefresh.Location = new Point(200, 232);
             nudRefresh.Name = "nudRefresh";
             nudRefresh.Size = new Size(150, 23);
             nudRefresh.TabIndex = 14;
@@ -191,13 +191,13 @@ namespace JalneFen.Forms
             lblDelay.AutoSize = true;
             lblDelay.Location = new Point(20, 264);
             lblDelay.Name = "lblDelay";
-            lblDelay.Size = new Size(150, 20);
+            lblDelay.Size = new Size(175, 20);
             lblDelay.TabIndex = 15;
             lblDelay.Text = "Delay between packets (ms)";
             // 
             // nudDelay
             // 
-            nudDelay.Location = new Point(180, 262);
+            nudDelay.Location = new Point(200, 262);
             nudDelay.Name = "nudDelay";
             nudDelay.Size = new Size(150, 23);
             nudDelay.TabIndex = 16;
@@ -205,7 +205,7 @@ namespace JalneFen.Forms
             // 
             // btnOK
             // 
-            btnOK.Location = new Point(150, 305);
+            btnOK.Location = new Point(170, 305);
             btnOK.Name = "btnOK";
             btnOK.Size = new Size(85, 28);
             btnOK.TabIndex = 17;
@@ -216,7 +216,7 @@ namespace JalneFen.Forms
             // 
             // btnCancel
             // 
-            btnCancel.Location = new Point(245, 305);
+            btnCancel.Location = new Point(265, 305);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(85, 28);
             btnCancel.TabIndex = 18;
@@ -230,7 +230,7 @@ namespace JalneFen.Forms
             AutoScaleDimensions = new SizeF(7F, 15F);
             AutoScaleMode = AutoScaleMode.Font;
             CancelButton = btnCancel;
-            ClientSize = new Size(350, 345);
+            ClientSize = new Size(370, 345);
             Controls.Add(btnCancel);
             Controls.Add(btnOK);
             Controls.Add(nudDelay);
