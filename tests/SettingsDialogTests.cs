@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using JalneFen.Forms;
 using JalneFen.Properties;
@@ -40,6 +43,37 @@ namespace Tests
                 Settings.Default.Reset();
             }
         }
+
+        [Fact]
+        public void LanguageChange_KeepsTheOtherSavedSettings()
+        {
+            // Without a saved file every setting holds its default value.
+            foreach (string file in SavedSettingsFiles())
+            {
+                File.Delete(file);
+            }
+            Settings.Default.Reload();
+            try
+            {
+                new JalneFen.SettingsService().UserLanguage = "es-UY";
+
+                string saved = File.ReadAllText(SavedSettingsFiles().Single());
+                Assert.Contains("<value>es-UY</value>", saved);
+                Assert.Contains("<value>127.0.0.1</value>", saved);
+                Assert.Contains("<value>Plugins</value>", saved);
+            }
+            finally
+            {
+                Settings.Default.Reset();
+            }
+        }
+
+        /// <summary>
+        /// The user settings this test run saves, kept under a folder named after the test assembly.
+        /// </summary>
+        private static string[] SavedSettingsFiles() => Directory
+            .GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories)
+            .Where(file => file.Contains("Tests_")).ToArray();
 
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true)[0];
     }
