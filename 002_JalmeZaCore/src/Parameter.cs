@@ -45,8 +45,8 @@ namespace JalmeZa.Core
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// Raised with every PropertyChanged, since Value is the only property that notifies.
-        /// Mono's data bindings follow a property through its ValueChanged-style event only.
+        /// Raised with every PropertyChanged, since Value is the only property that notifies. Mono's
+        /// data bindings follow a property only through its {Name}Changed event.
         /// </summary>
         public event EventHandler ValueChanged;
 

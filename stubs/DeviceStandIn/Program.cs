@@ -23,6 +23,7 @@ namespace DeviceStandIn
         public ushort[] InputRegisters { get; } = new ushort[BankSize];
         public ushort[] HoldingRegisters { get; } = new ushort[BankSize];
 
+        private readonly object _bankLock = new object();
         private readonly TcpListener _listener;
         private readonly TextWriter _log;
 
@@ -100,14 +101,14 @@ namespace DeviceStandIn
         /// <summary>
         /// Returns the reply PDU for a request PDU.
         /// </summary>
-        public byte[] Answer(byte[] pdu)
+        private byte[] Answer(byte[] pdu)
         {
             byte function = pdu[0];
             int address = pdu.Length >= 3 ? (pdu[1] << 8) | pdu[2] : 0;
             int value = pdu.Length >= 5 ? (pdu[3] << 8) | pdu[4] : 0;
             _log?.WriteLine($"function {function}, address {address}, value/count {value}");
 
-            lock (this)
+            lock (_bankLock)
             {
                 switch (function)
                 {

@@ -37,7 +37,7 @@ namespace JalneFen.Forms
         /// </summary>
         public event PropertyChangedEventHandler? PropertyChanged;
 
-        // Mono's data bindings follow a property through its {Name}Changed event only.
+        // Mono's data bindings follow a property only through its {Name}Changed event.
         public event EventHandler? IsConnectedChanged;
         public event EventHandler? IsDisconnectedChanged;
 
