@@ -156,7 +156,7 @@ namespace Tests
             .GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "PluginFolder").Value;
 
         [Fact]
-        public void PluginFolder_GivesTheRpmFormByTypeAndVersion_AndNothingForUnknownOnes()
+        public void PluginFolder_GivesTheRpmFormByTypeAndVersion_AndNothingForUnknownOnes() => UiThread.Run(() =>
         {
             var factory = new FormFactory(PluginFolder);
 
@@ -165,6 +165,6 @@ namespace Tests
             Assert.Null(factory.GetForm(0x0401, 0x0500));
             Assert.Null(factory.GetFormLatestVersion(0x0902));
             Assert.False(File.Exists(Path.Combine(PluginFolder, "JalmeZa.Core.dll")));
-        }
+        });
     }
 }

@@ -11,7 +11,7 @@ namespace Tests
     public class SettingsDialogTests
     {
         [Fact]
-        public void Ok_SavesTheEnteredValuesToSettings()
+        public void Ok_SavesTheEnteredValuesToSettings() => UiThread.Run(() =>
         {
             using (var dialog = new FrmSettings())
             {
@@ -42,7 +42,7 @@ namespace Tests
             {
                 Settings.Default.Reset();
             }
-        }
+        });
 
         [Fact]
         public void LanguageChange_KeepsTheOtherSavedSettings()

@@ -454,8 +454,8 @@ namespace RPMConfV6
 
 
             // Follows the same pattern, with a Format handler turning the raw code into the label
-            // text.
-            Binding lblWarning75p_2StatusBinding = new Binding("Text", _viewModel.CurrentConfig.GetParameter("75p_activo"), "Value", true, DataSourceUpdateMode.OnPropertyChanged);
+            // text. The simulation label never writes back: Mono would store its text in 75p_activo.
+            Binding lblWarning75p_2StatusBinding = new Binding("Text", _viewModel.CurrentConfig.GetParameter("75p_activo"), "Value", true, DataSourceUpdateMode.Never);
             Binding lblGralModoActualStatusBinding = new Binding("Text", _viewModel.CurrentConfig.GetParameter("Modo_M_Actual"), "Value", true, DataSourceUpdateMode.OnPropertyChanged);
 
             lblWarning75p_2StatusBinding.Format += SimulationStatusBinding_Format;

@@ -33,6 +33,7 @@ namespace DeviceStandIn
             _log = log;
             HoldingRegisters[0] = 0x0610; // SID
             HoldingRegisters[1] = 0x0401; // BID
+            HoldingRegisters[4] = 1; // MBS_Address, the address the board answers at
         }
 
         public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -57,6 +58,7 @@ namespace DeviceStandIn
             }
             catch (SocketException) { } // the listener was stopped
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // stopped before the loop reached AcceptTcpClient
         }
 
         private void Serve(TcpClient client)
