@@ -19,7 +19,7 @@ namespace Tests
         }
 
         [Fact]
-        public async Task RpmHexFile_GeneratedTextParsesBackIntoTheSameBlocks()
+        public async Task RpmHexFile_GeneratedTextParsesBackIntoTheSameBlocks_AndAChangedByteIsRefused()
         {
             var service = new RPMConfV6.HexFileServiceNS.HexFileService();
             string hex = await service.GenerateHexContentAsync(
@@ -30,6 +30,9 @@ namespace Tests
 
             Assert.Equal(new[] { 0x1E000, 0x1E004, 0x1E008 }, written.ConvertAll(w => w.Address));
             Assert.Equal(new byte[] { 8, 9, 0xAB, 0xCD }, written[2].Data);
+
+            await Assert.ThrowsAsync<InvalidDataException>(() => service.ParseAndWriteHexContentAsync(
+                hex.Replace("0809ABCD", "0809ABCE"), (address, data) => Task.CompletedTask, null));
         }
 
         [Fact]
@@ -59,6 +62,30 @@ namespace Tests
                 {
                     var expected = parameter.DataType switch { "byte" => typeof(byte), "ushort" => typeof(ushort), "bool" => typeof(bool), _ => null };
                     Assert.Equal(expected, parameter.Value.GetType());
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public async Task K1W16Persistence_DefaultsAndTheirReloadHoldEachDataTypesType()
+        {
+            var service = new K1W16V3.Persistence.JsonFilePersistenceService();
+            string path = Path.GetTempFileName();
+            try
+            {
+                await service.SaveAsync(service.GetDefaultConfiguration(), path);
+
+                foreach (var model in new[] { service.GetDefaultConfiguration(), await service.LoadAsync(path) })
+                {
+                    foreach (var parameter in model.Parameters)
+                    {
+                        var expected = parameter.DataType switch { "byte" => typeof(byte), "ushort" => typeof(ushort), "bool" => typeof(bool), "float" => typeof(float), "sbyte" => typeof(sbyte), "short" => typeof(short), _ => typeof(string) };
+                        Assert.True(expected == parameter.Value.GetType(), parameter.Name);
+                    }
                 }
             }
             finally

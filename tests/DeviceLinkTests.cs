@@ -48,6 +48,10 @@ namespace Tests
             await _link.DisconnectAsync();
             Assert.False(_link.GetConnectionStatus());
             Assert.Equal(0, _link.GetBID());
+            // Nothing is sent while disconnected, and the writes say so.
+            Assert.False(await _link.SafeMBM_WriteSingleCoilAsync(10, true, CancellationToken.None));
+            Assert.False(await _link.SafeMBM_WriteSingleRegisterAsync(6, 0xDEAD, CancellationToken.None));
+            Assert.False(await _link.SafeMBM_WriteMultipleRegistersAsync(20, new ushort[] { 1 }, CancellationToken.None));
         }
 
         [Fact]
@@ -103,6 +107,21 @@ namespace Tests
             Assert.Equal(77, _device.HoldingRegisters[51]);
             Assert.Equal(400, _device.HoldingRegisters[30]);
             Assert.Equal(0, _device.HoldingRegisters[16]); // read-only RPM is not written
+            viewModel.Dispose();
+        }
+
+        [Fact]
+        public async Task WriteAllToDevice_SendsAStringOfMoreThan100RegistersInABlockOfItsOwn()
+        {
+            var viewModel = await ConnectedViewModelAsync();
+            viewModel.CurrentConfig.Parameters.Add(new JalmeZa.Core.Parameter { Name = "Text", DataType = "string", ModbusHoldingRegisterAddress = 700, Value = new string('A', 202) });
+
+            var write = Task.Run(() => viewModel.WriteAllToDeviceAsync(CancellationToken.None));
+
+            Assert.Same(write, await Task.WhenAny(write, Task.Delay(10000)));
+            await write;
+            Assert.Equal(0x4141, _device.HoldingRegisters[800]);
+            Assert.Equal(400, _device.HoldingRegisters[30]);
             viewModel.Dispose();
         }
 
@@ -166,5 +185,29 @@ namespace Tests
             Assert.Null(factory.GetFormLatestVersion(0x0902));
             Assert.False(File.Exists(Path.Combine(PluginFolder, "JalmeZa.Core.dll")));
         });
+
+        [Fact]
+        public void PluginWithAnAbstractForm_StillGivesItsOtherForms() => UiThread.Run(() =>
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "plugins-with-an-abstract-form");
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(PluginFolder, "RPMConfV6.dll"), Path.Combine(folder, "RPMConfV6.dll"), true);
+            File.Copy(typeof(AbstractForm).Assembly.Location, Path.Combine(folder, "Tests.dll"), true);
+
+            var factory = new FormFactory(folder);
+
+            Assert.Equal("RPMv6Conf", factory.GetFormLatestVersion(0x0401).GetType().Name);
+        });
+    }
+
+    /// <summary>
+    /// A base class a plug-in may hold for its forms.
+    /// </summary>
+    public abstract class AbstractForm : System.Windows.Forms.Form, JalmeZa.Core.IConfigurationForm
+    {
+        public abstract ushort[] SupportedDeviceTypes { get; }
+        public abstract ushort[] SupportedVersions { get; }
+        public abstract event EventHandler LanguageChanged;
+        public abstract void SetCommunicator(JalmeZa.Core.IModbusCommunicator communicator, JalmeZa.Core.ISettingsService settingsService, JalmeZa.Core.IKUIService uiService);
     }
 }

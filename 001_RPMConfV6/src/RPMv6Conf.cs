@@ -26,8 +26,8 @@ namespace RPMConfV6
         private JalmeZa.Core.ISettingsService _settingsService; // Reference to global settings
 
         /// <summary>
-        /// Set by the first user edit and cleared whenever a new configuration object is bound. It
-        /// decides which close and language prompts appear.
+        /// Set by the first user edit and cleared whenever a new configuration object is bound or
+        /// the configuration is saved. It decides which close and language prompts appear.
         /// </summary>
         private bool _isDirty = false;
         private bool _isLoading = false; // Flag to prevent dirty flag when loading file
@@ -54,6 +54,7 @@ namespace RPMConfV6
         /// </summary>
         public event EventHandler LanguageChanged;
         private bool _isReloadingForLanguage = false;
+        private bool _isClosingAfterSave = false; // The close that follows a save asked for on closing
 
         public RPMv6Conf()
         {
@@ -147,14 +148,23 @@ namespace RPMConfV6
         protected override async void OnFormClosing(FormClosingEventArgs e)
         {
             // Check for unsaved changes first (only if NOT reloading for language)
-            if (e.CloseReason == CloseReason.UserClosing && !_isReloadingForLanguage)
+            if (e.CloseReason == CloseReason.UserClosing && !_isReloadingForLanguage && !_isClosingAfterSave)
             {
                 if (_isDirty)
                 {
                     var result = MessageBox.Show(Strings.UnsavedChangesMessage, Strings.UnsavedChangesTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                     if (result == DialogResult.Yes)
                     {
+                        // This close is held, and made again once the save has left nothing
+                        // unsaved; a cancelled or failed save keeps the form open.
+                        e.Cancel = true;
                         await SaveConfigurationAsAsync(); // Wait for the save to complete
+                        if (!_isDirty)
+                        {
+                            _isClosingAfterSave = true;
+                            Close();
+                        }
+                        return;
                     }
                     else if (result == DialogResult.Cancel)
                     {
@@ -198,6 +208,9 @@ namespace RPMConfV6
                 MessageBoxDefaultButton.Button2)==DialogResult.Yes)
             {
                 _communicator.DisconnectAsync();
+                // Dispose does not raise FormClosing, so the view model is released here.
+                _viewModel.PropertyChanged -= ViewModel_PropertyChanged;
+                _viewModel.Dispose();
                 this.Dispose();
             }
         }
@@ -206,6 +219,7 @@ namespace RPMConfV6
         {
             About aboutMsg = new About();
             aboutMsg.ShowDialog();
+            aboutMsg.Dispose();
         }
         #endregion
 
@@ -616,6 +630,8 @@ namespace RPMConfV6
             try
             {
                 await _viewModel.SaveConfigurationAsync(filePath);
+                _isDirty = false;
+                this.Text = this.Text.TrimEnd('*');
                 MessageBox.Show(Strings.SaveSuccessMessage, Strings.SaveSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
@@ -626,17 +642,18 @@ namespace RPMConfV6
 
         private async void loadButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openDialog = new OpenFileDialog();
+            using var openDialog = new OpenFileDialog();
             openDialog.Filter = Strings.FileFilter;
             openDialog.Title = Strings.OpenConfigTitle;
             openDialog.CheckFileExists = true;
             if (openDialog.ShowDialog() == DialogResult.OK)
             {
-                // The label switches to the chosen file before loading starts.
-                CurrentFilePath = openDialog.FileName; // Save the open path as we begin to manipulate it
                 try
                 {
-                    await _viewModel.LoadConfigurationAsync(CurrentFilePath);
+                    await _viewModel.LoadConfigurationAsync(openDialog.FileName);
+                    // The label and later plain Saves switch to the chosen file only once it has
+                    // loaded.
+                    CurrentFilePath = openDialog.FileName;
                     MessageBox.Show(Strings.LoadSuccessMessage, Strings.SaveSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)
@@ -744,16 +761,15 @@ namespace RPMConfV6
                     try
                     {
                         // Polling is paused so its requests don't run alongside the EEPROM
-                        // transfer. Afterwards it follows the checkbox again rather than being
-                        // forced on.
+                        // transfer. However the transfer ends, it then follows the checkbox again
+                        // rather than being forced on, unless the form has closed.
                         _viewModel.SetLiveUpdateStatus(false);
                         await _viewModel.BackupEepromToHexAsync(saveDialog.FileName, progress, _viewModel.PollingToken);
-                        _viewModel.SetLiveUpdateStatus(cbLiveUpdate.Checked);
                         MessageBox.Show(Strings.EepromBackupSuccessMessage, Strings.SaveSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (OperationCanceledException) { /* User cancelled */ }
                     catch (Exception ex) { MessageBox.Show(string.Format(Strings.EepromBackupErrorMessage, ex.Message), Strings.SaveErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error); }
-                    finally { progressBar1.Visible = false; }
+                    finally { progressBar1.Visible = false; if (!IsDisposed) _viewModel.SetLiveUpdateStatus(cbLiveUpdate.Checked); }
                 }
             }
         }
@@ -774,12 +790,11 @@ namespace RPMConfV6
                     {
                         _viewModel.SetLiveUpdateStatus(false);
                         await _viewModel.RestoreEepromFromHexAsync(openDialog.FileName, progress, _viewModel.PollingToken);
-                        _viewModel.SetLiveUpdateStatus(cbLiveUpdate.Checked);
                         MessageBox.Show(Strings.EepromRestoreSuccessMessage, Strings.SaveSuccessTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     catch (OperationCanceledException) { /* ignore */ }
                     catch (Exception ex) { MessageBox.Show(string.Format(Strings.EepromRestoreErrorMessage, ex.Message), Strings.SaveErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error); }
-                    finally { progressBar1.Visible = false; }
+                    finally { progressBar1.Visible = false; if (!IsDisposed) _viewModel.SetLiveUpdateStatus(cbLiveUpdate.Checked); }
                 }
             }
         }

@@ -66,6 +66,11 @@ namespace RPMConfV6.HexFileServiceNS
                 // starts at index 4.
                 byte byteCount = bytes[0];
                 byte recordTypeType = bytes[3];
+                // A record's bytes, checksum included, add up to 0 mod 256.
+                if (bytes.Aggregate(0, (sum, b) => sum + b) % 256 != 0)
+                {
+                    throw new System.IO.InvalidDataException($"Intel HEX record checksum mismatch: {line}");
+                }
 
                 if (recordTypeType == 0x01) // EOF
                 {

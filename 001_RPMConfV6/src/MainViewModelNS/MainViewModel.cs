@@ -293,9 +293,7 @@ namespace RPMConfV6.MainViewModelNS
                 .Where(p => p.ModbusHoldingRegisterAddress >= liveDataStartAddr && p.ModbusHoldingRegisterAddress <= liveDataEndAddr)
                 .OrderBy(p => p.ModbusHoldingRegisterAddress)
                 .ToList();
-            // If block #1 has no params, block #2 is not read either.
-            if (!paramsBloco1.Any()) return;
-            await ReadParameterBlocksAsync(paramsBloco1, token);
+            if (paramsBloco1.Any()) await ReadParameterBlocksAsync(paramsBloco1, token);
 
             // Ler o bloco de memória #2
             liveDataStartAddr = 10;
@@ -438,8 +436,9 @@ namespace RPMConfV6.MainViewModelNS
                     ushort paramRegisterCount = (ushort)paramData.Length;
 
                     // The first param of a block always matches the address check, because
-                    // expected equals blockStartAddress while the total is 0.
-                    if (nextParam.ModbusHoldingRegisterAddress != expectedNextAddress || totalRegistersInBlock + paramRegisterCount > 100)
+                    // expected equals blockStartAddress while the total is 0, and is taken even
+                    // past 100 registers, so the loop always advances.
+                    if (nextParam.ModbusHoldingRegisterAddress != expectedNextAddress || (j > i && totalRegistersInBlock + paramRegisterCount > 100))
                     {
                         break;
                     }

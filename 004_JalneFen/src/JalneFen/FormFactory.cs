@@ -37,7 +37,7 @@ namespace JalneFen
                     // Each matching type needs a public parameterless constructor, because the
                     // lookups create it with Activator.
                     var types = assembly.GetTypes().Where(t =>
-                        typeof(IConfigurationForm).IsAssignableFrom(t) && !t.IsInterface);
+                        typeof(IConfigurationForm).IsAssignableFrom(t) && !t.IsInterface && !t.IsAbstract);
                     _formTypes.AddRange(types);
                 }
                 catch (Exception ex)

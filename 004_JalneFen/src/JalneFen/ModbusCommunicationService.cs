@@ -348,22 +348,19 @@ namespace JalneFen
 
         public async Task<bool> SafeMBM_WriteSingleCoilAsync(ushort coilAddress, bool status, CancellationToken token)
         {
-            // Failure is reported by the IOException from the retry helper, not by the return
-            // value.
-            await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteSingleCoilAsync(_slaveAddress, coilAddress, status); return true; }, token);
-            return true;
+            // A failed exchange is reported by the IOException from the retry helper; false means
+            // nothing was sent because the link is not connected.
+            return await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteSingleCoilAsync(_slaveAddress, coilAddress, status); return true; }, token);
         }
 
         public async Task<bool> SafeMBM_WriteSingleRegisterAsync(ushort regAddress, ushort value, CancellationToken token)
         {
-            await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteSingleRegisterAsync(_slaveAddress, regAddress, value); return true; }, token);
-            return true;
+            return await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteSingleRegisterAsync(_slaveAddress, regAddress, value); return true; }, token);
         }
 
         public async Task<bool> SafeMBM_WriteMultipleRegistersAsync(ushort regAddress, ushort[] data, CancellationToken token)
         {
-            await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteMultipleRegistersAsync(_slaveAddress, regAddress, data); return true; }, token);
-            return true;
+            return await ExecuteWithRetriesAsync(async () => { await _mbMaster.WriteMultipleRegistersAsync(_slaveAddress, regAddress, data); return true; }, token);
         }
 
         public bool GetConnectionStatus() => _currentStatus == ConnectionStatus.Connected;

@@ -86,36 +86,42 @@ namespace JalneFen.Forms
                 if (rpmForm != null)
                 {
                     _deviceButtonMap.Add(btnRPM, rpmForm.SupportedDeviceTypes);
+                    (rpmForm as IDisposable)?.Dispose();
                 }
 
                 IConfigurationForm? multinForm = _formFactory.GetFormLatestVersion(Default_BID_Multin);
                 if (multinForm != null)
                 {
                     _deviceButtonMap.Add(btnMultin, multinForm.SupportedDeviceTypes);
+                    (multinForm as IDisposable)?.Dispose();
                 }
 
                 IConfigurationForm? k1w16Form = _formFactory.GetFormLatestVersion(Default_BID_K1W16);
                 if (k1w16Form != null)
                 {
                     _deviceButtonMap.Add(btnK1W16, k1w16Form.SupportedDeviceTypes);
+                    (k1w16Form as IDisposable)?.Dispose();
                 }
 
                 IConfigurationForm? erioForm = _formFactory.GetFormLatestVersion(Default_BID_ERIO);
                 if (erioForm != null)
                 {
                     _deviceButtonMap.Add(btnERIO, erioForm.SupportedDeviceTypes);
+                    (erioForm as IDisposable)?.Dispose();
                 }
 
                 IConfigurationForm? vdcMonForm = _formFactory.GetFormLatestVersion(Default_BID_VdcMon);
                 if (vdcMonForm != null)
                 {
                     _deviceButtonMap.Add(btnVdcMon, vdcMonForm.SupportedDeviceTypes);
+                    (vdcMonForm as IDisposable)?.Dispose();
                 }
 
                 IConfigurationForm? nMeaRSAForm = _formFactory.GetFormLatestVersion(Default_BID_nMeaRSA);
                 if (nMeaRSAForm != null)
                 {
                     _deviceButtonMap.Add(btnNmeaRSA, nMeaRSAForm.SupportedDeviceTypes);
+                    (nMeaRSAForm as IDisposable)?.Dispose();
                 }
             }
             catch (Exception ex)
@@ -255,7 +261,7 @@ namespace JalneFen.Forms
 
         private void MnuFileExit_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
         #endregion
 
@@ -404,6 +410,7 @@ namespace JalneFen.Forms
         {
             var aboutForm = new RPMConfV6.About();
             aboutForm.ShowDialog();
+            aboutForm.Dispose();
         }
 
         private void DeviceButton_Click(object? sender, EventArgs e)
