@@ -1025,7 +1025,7 @@ namespace RPMConfV6
             Controls.Add(menuStrip1);
             MainMenuStrip = menuStrip1;
             Name = "RPMv6Conf";
-            Load += RPMv5Conf_Load;
+            Load += RPMv6Conf_Load;
             stsMain.ResumeLayout(false);
             stsMain.PerformLayout();
             tabPageRelays.ResumeLayout(false);

@@ -94,7 +94,7 @@ namespace RPMConfV6
         /// Loads default_config.json on startup. _isLoading stays set through the load, so filling
         /// the controls doesn't mark the form dirty.
         /// </summary>
-        private async void RPMv5Conf_Load(object sender, EventArgs e)
+        private async void RPMv6Conf_Load(object sender, EventArgs e)
         {
             try
             {

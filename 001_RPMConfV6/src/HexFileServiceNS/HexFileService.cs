@@ -65,23 +65,23 @@ namespace RPMConfV6.HexFileServiceNS
                 // Bytes 0 to 3 hold the count, address high, address low and record type. Data
                 // starts at index 4.
                 byte byteCount = bytes[0];
-                byte recordTypeType = bytes[3];
+                byte recordType = bytes[3];
                 // A record's bytes, checksum included, add up to 0 mod 256.
                 if (bytes.Aggregate(0, (sum, b) => sum + b) % 256 != 0)
                 {
                     throw new System.IO.InvalidDataException($"Intel HEX record checksum mismatch: {line}");
                 }
 
-                if (recordTypeType == 0x01) // EOF
+                if (recordType == 0x01) // EOF
                 {
                     break;
                 }
-                else if (recordTypeType == 0x04) // Extended Linear Address
+                else if (recordType == 0x04) // Extended Linear Address
                 {
                     upperAddress = (uint)((bytes[4] << 8) | bytes[5]);
                     continue;
                 }
-                else if (recordTypeType == 0x00) // Data
+                else if (recordType == 0x00) // Data
                 {
                     uint logicalAddress = (uint)((bytes[1] << 8) | bytes[2]);
                     uint physicalAddress = (upperAddress << 16) + logicalAddress;

@@ -162,7 +162,7 @@ namespace JalneFen.Forms
         {
             string lang = Properties.Settings.Default.UserLanguage;
             englishToolStripMenuItem.Checked = (lang == "en-US");
-            spansihToolStripMenuItem.Checked = (lang == "es-UY");
+            spanishToolStripMenuItem.Checked = (lang == "es-UY");
         }
 
         private void MnuLanguage_Click(object sender, EventArgs e)
@@ -174,7 +174,7 @@ namespace JalneFen.Forms
             {
                 newLang = "en-US";
             }
-            else if (clickedItem == spansihToolStripMenuItem)
+            else if (clickedItem == spanishToolStripMenuItem)
             {
                 newLang = "es-UY";
             }
