@@ -1,4 +1,5 @@
 using JalmeZa.Core;
+using RPMConfV6.DeviceCommandsNS;
 using RPMConfV6.HexFileServiceNS;
 using System;
 using System.Collections.Generic;
@@ -558,7 +559,7 @@ namespace RPMConfV6.MainViewModelNS
             {
                 // Cancellation passes to the caller. Any other exception is shown in a message
                 // box.
-                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(12, true, token);
+                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(DeviceCommands.SAVE_TO_EEPROM_COIL, true, token);
                 if (success)
                 {
                     MessageBox.Show(Strings.SaveEepromSuccess, Strings.CommandSentTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -583,7 +584,7 @@ namespace RPMConfV6.MainViewModelNS
 
             try
             {
-                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(10, true, token); // Bobina COIL_READ_CONFIGURATION_DEFAULTS
+                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(DeviceCommands.READ_FIRMWARE_DEFAULTS_COIL, true, token); // Bobina COIL_READ_CONFIGURATION_DEFAULTS
                 if (success)
                 {
                     MessageBox.Show(Strings.ReadDefaultsSuccess, Strings.CommandSentTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -608,7 +609,7 @@ namespace RPMConfV6.MainViewModelNS
 
             try
             {
-                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(11, true, token); // Bobina COIL_READ_CONFIGURATION_EEPROM
+                bool success = await _communicator.SafeMBM_WriteSingleCoilAsync(DeviceCommands.READ_CONFIG_FROM_EEPROM_COIL, true, token); // Bobina COIL_READ_CONFIGURATION_EEPROM
                 if (success)
                 {
                     MessageBox.Show(Strings.ReadEepromSuccess, Strings.CommandSentTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -635,7 +636,7 @@ namespace RPMConfV6.MainViewModelNS
             try
             {
                 // The reset is a single register write of this fixed value to register 6.
-                bool success = await _communicator.SafeMBM_WriteSingleRegisterAsync(6, 0xDEAD, token);
+                bool success = await _communicator.SafeMBM_WriteSingleRegisterAsync(DeviceCommands.RESET_DEVICE_REGISTER, DeviceCommands.RESET_DEVICE_VALUE, token);
                 if (success)
                 {
                     MessageBox.Show(Strings.ResetDeviceSuccess, Strings.CommandSentTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -666,27 +667,27 @@ namespace RPMConfV6.MainViewModelNS
                 {
                     // Lê 16 bytes (8 registradores) do EEPROM por vez
                     // Endereço inicial do EEPROM: 100 (0x64)
-                    ushort startRegister = (ushort)(100 + (byteOffset / 2));
+                    ushort startRegister = (ushort)(DeviceCommands.EEPROM_MODBUS_BASE_ADDRESS + (byteOffset / 2));
                     ushort registerCount = 8; // 8 registradores = 16 bytes
 
                     var data = await _communicator.SafeMBM_ReadHoldingRegistersAsync(startRegister, registerCount, token);
                     if (data == null) return null;
 
-                    byte[] byteArray = new byte[16];
+                    byte[] byteArray = new byte[DeviceCommands.EEPROM_BLOCK_SIZE];
                     // BlockCopy copies the registers' raw memory, so each register's low byte
                     // comes first on a little-endian host. This matches the restore path.
-                    Buffer.BlockCopy(data, 0, byteArray, 0, 16);
+                    Buffer.BlockCopy(data, 0, byteArray, 0, DeviceCommands.EEPROM_BLOCK_SIZE);
 
                     // Integer division reports 1 after the first 16 bytes and 100 after the read
                     // at byteOffset 1008.
-                    progress?.Report((byteOffset + 16) * 100 / 1024);
+                    progress?.Report((byteOffset + DeviceCommands.EEPROM_BLOCK_SIZE) * 100 / DeviceCommands.EEPROM_TOTAL_BYTES);
                     // The 50 ms pause between reads also applies after the last chunk.
                     await Task.Delay(50); // Delay para evitar timeout na comunicação serial
                     return byteArray;
                 },
-                totalBytes: 1024,
-                blockSize: 16,
-                physicalStartAddress: 122880 // 0x1E000
+                totalBytes: DeviceCommands.EEPROM_TOTAL_BYTES,
+                blockSize: DeviceCommands.EEPROM_BLOCK_SIZE,
+                physicalStartAddress: DeviceCommands.EEPROM_START_ADDRESS
             );
 
             // The file is written only after all 1024 bytes are read, so a failed read leaves any
@@ -710,10 +711,10 @@ namespace RPMConfV6.MainViewModelNS
                 {
                     // Calcula o endereço do registrador a partir do endereço físico HEX
                     // Endereço inicial do EEPROM: 0x1E000 (122880)
-                    int byteOffset = physicalAddress - 122880;
-                    if (byteOffset >= 0 && byteOffset < 1024)
+                    int byteOffset = physicalAddress - DeviceCommands.EEPROM_START_ADDRESS;
+                    if (byteOffset >= 0 && byteOffset < DeviceCommands.EEPROM_TOTAL_BYTES)
                     {
-                        ushort startRegister = (ushort)(100 + (byteOffset / 2));
+                        ushort startRegister = (ushort)(DeviceCommands.EEPROM_MODBUS_BASE_ADDRESS + (byteOffset / 2));
 
                         // O método SafeMBM_WriteMultipleRegistersAsync espera um array de ushort
                         ushort[] valuesToWrite = new ushort[data.Length / 2];
