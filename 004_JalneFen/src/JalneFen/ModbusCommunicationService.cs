@@ -62,14 +62,7 @@ namespace JalneFen
 
         public async Task DisconnectAsync()
         {
-            try
-            {
-                await DisconnectCoreAsync();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            await DisconnectCoreAsync();
         }
 
         private async Task ConnectCoreAsync(CancellationToken token)
@@ -94,7 +87,6 @@ namespace JalneFen
                 }
             }
             catch (OperationCanceledException) { /* Connection was cancelled by the user. */ }
-            catch (Exception) { throw; } // Propagate connection exceptions to the caller.
             finally
             {
                 // Cancellation is swallowed above, so a cancelled connect ends here as a normal

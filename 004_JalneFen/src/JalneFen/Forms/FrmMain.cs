@@ -352,7 +352,7 @@ namespace JalneFen.Forms
                         // This fallback looks up the connected device's BID, not the clicked one.
                         // Its LanguageChanged handler below still reopens with the original bid
                         // and sid.
-                        _activeConfigForm = _formFactory.GetFormLatestVersion(_communicator.GetBID()); ;
+                        _activeConfigForm = _formFactory.GetFormLatestVersion(_communicator.GetBID());
 
                         if (_activeConfigForm == null)
                         {
@@ -472,7 +472,7 @@ namespace JalneFen.Forms
             {
                 if (button == buttonToHighlight)
                 {
-                    button.BackColor = (button == buttonToHighlight) ? Color.LightGreen : SystemColors.Control;
+                    button.BackColor = Color.LightGreen;
                     // Focus moves to the highlighted button, so after connecting, Enter opens the
                     // matching configuration.
                     button.Focus();
