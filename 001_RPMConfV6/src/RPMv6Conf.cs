@@ -74,7 +74,7 @@ namespace RPMConfV6
             // Create the persistence service (which is specific to THIS form's UI)
             var persistenceService = new JsonFilePersistenceService();
 
-            // Now, create the real ViewModel, injecting the dependencies
+            // Create the ViewModel, injecting the dependencies
             _viewModel = new MainViewModel(persistenceService, _communicator, uiService);
             _viewModel.PropertyChanged += ViewModel_PropertyChanged;
 

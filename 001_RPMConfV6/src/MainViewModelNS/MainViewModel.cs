@@ -99,7 +99,7 @@ namespace RPMConfV6.MainViewModelNS
             _persistenceService = persistenceService;
             _hexFileService = new HexFileService(); // Instantiate HexFileService
             _uiService = uiService;
-            _communicator = communicator; // Now _communicator is still readonly, so assign it once here.
+            _communicator = communicator;
 
             // Set IsOnline initially based on the communicator's reported status
             if (_communicator != null)
@@ -309,7 +309,7 @@ namespace RPMConfV6.MainViewModelNS
 
         }
 
-        // Novo método para agrupar e ler blocos de parâmetros
+        // Método para agrupar e ler blocos de parâmetros
         private async Task ReadParameterBlocksAsync(List<Parameter> paramsToRead, CancellationToken token)
         {
             int i = 0;
@@ -512,7 +512,7 @@ namespace RPMConfV6.MainViewModelNS
         }
         #endregion
 
-        #region updated functions
+        #region notifications and disposal
 
 
         // --- Eventos de Notificação ---

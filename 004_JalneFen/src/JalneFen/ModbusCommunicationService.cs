@@ -145,7 +145,7 @@ namespace JalneFen
                     _mbMaster.Transport.ReadTimeout = 1500;
                     _mbMaster.Transport.WriteTimeout = 1500;
 
-                    // 1. We do not use Safe function when initially reading the registers.
+                    // We do not use Safe function when initially reading the registers.
                     // The first read is used to get the device ID and test the connection.
                     ushort[] tempRegs = await _mbMaster.ReadHoldingRegistersAsync(_slaveAddress, 0, 2);
                     // Registers 0 and 1 hold the SID and BID, so this read both identifies the

@@ -68,7 +68,7 @@ namespace JalneFen.Forms
             btnVdcMon.Tag = Default_BID_VdcMon;
             btnNmeaRSA.Tag = Default_BID_nMeaRSA;
 
-            // Now discover and map the device types for those BIDs
+            // Discover and map the device types for those BIDs
             BuildDeviceButtonMap();
         }
 
@@ -290,7 +290,7 @@ namespace JalneFen.Forms
             buttonDisconnect.Enabled = false;
         }
 
-        // This single method now handles loading and showing any configuration form.
+        // Loads and shows the configuration form for any device.
         private void LoadAndShowConfigForm(ushort bid, ushort? sid = null)
         {
             // Save the culture of the UI thread to restore it later.
@@ -298,10 +298,10 @@ namespace JalneFen.Forms
 
             try
             {
-                // 1. Get the user's desired language from settings.
+                // Get the user's desired language from settings.
                 var userCulture = new System.Globalization.CultureInfo(_settingsService.UserLanguage);
 
-                // 2. Set the current thread's culture. WinForms will use this for resource loading.
+                // Set the current thread's culture. WinForms will use this for resource loading.
                 System.Threading.Thread.CurrentThread.CurrentUICulture = userCulture;
                 // The culture is switched only while the plugin form is built, because its
                 // constructor loads resources from the current thread's culture. The finally block
@@ -373,7 +373,7 @@ namespace JalneFen.Forms
             }
             finally
             {
-                // 3. ALWAYS restore the original culture to avoid side effects.
+                // Always restore the original culture to avoid side effects.
                 System.Threading.Thread.CurrentThread.CurrentUICulture = originalCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = originalCulture;
             }
