@@ -429,13 +429,10 @@ namespace RPMConfV6
             lblR1Status.DataBindings.Clear();
             lblR2Status.DataBindings.Clear();
             lblR3Status.DataBindings.Clear();
-            lblWarning75p_2.DataBindings.Clear();
-            lblGralModoActual.DataBindings.Clear();
             lblR0Tmr.DataBindings.Clear();
             lblR1Tmr.DataBindings.Clear();
             lblR2Tmr.DataBindings.Clear();
             lblR3Tmr.DataBindings.Clear();
-            lblRPMs.DataBindings.Clear();
 
             // --- RUNTIME LIVE UPDATES TAB ---
 
